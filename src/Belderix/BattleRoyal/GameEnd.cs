@@ -180,7 +180,7 @@ namespace Belderix.BattleRoyal
 
         void OnContinueButtonClick()
         {
-
+            OnHomeButtonClick();
         }
 
         /// <summary>
@@ -216,6 +216,7 @@ namespace Belderix.BattleRoyal
             {
                 if (AdsManager.Instance)
                 {
+                    Time.timeScale = 1;
                     AdsManager.Instance.OnReplayButton();
                     AdsManager.Instance.LoadScene("Gameplay");
                     gameObject.SetActive(false);

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Belderix.BattleRoyal
+{
+    public class AI : MonoBehaviour
+    {
+    }
+}

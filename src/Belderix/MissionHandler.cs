@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace Belderix
+{
+    public class MissionHandler : MonoBehaviour
+    {
+        public int enemiesKilled;
+
+        public void EnemyKilled()
+        {
+            enemiesKilled++;
+        }
+    }
+}

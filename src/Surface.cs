@@ -1,0 +1,9 @@
+public enum Surface
+{
+    brick,
+    metal,
+    wood,
+    water,
+    glass,
+    dirt
+}
