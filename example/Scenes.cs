@@ -69,6 +69,8 @@ public static class Scenes
         brain.wanderRadius = 10;
         brain.wanderTimer = 3;
         brain.waypointParent = wayPoints;
+        // As SetWayPoint leaves it after the first waypoint. The brain stops DistanceToWaypoint
+        // short of a waypoint, and its cover timer counts only within 0.5 of it.
         brain.waypoint = wayPoints.GetChild(0);
         Set(brain, "wayPointIndex", 1);
         brain.DistanceToWaypoint = .25f;
