@@ -44,8 +44,8 @@ public static class Program
                     enemy.transform.position, enemy.Player.forward, enemy.health.alive ? "fire " + enemy.fireMode : "dead", gun.AmmoLeft, player.health));
         }
         Console.WriteLine(string.Format("{0,4:0.0}s the enemy is gone; kills counted: {1}", Time.time, GameController.Instance.missionHandler.enemiesKilled));
-        foreach (PickUpItem pickUp in Engine.Objects.Select(o => o.GetComponent<PickUpItem>()).Where(p => p && p.name.EndsWith("(Clone)")))
-            Console.WriteLine("pickup at " + pickUp.transform.position + ": " + string.Join(", ", pickUp.items));
+        PickUpItem pickUp = Scenes.Find<PickUpItem>("PickUpItem(Clone)");
+        Console.WriteLine("pickup at " + pickUp.transform.position + ": " + string.Join(", ", pickUp.items));
     }
 
     static void BattleRoyale()
