@@ -182,13 +182,10 @@ public class MissionTests
     [InlineData(true, false, false)]
     public void ATemporaryAIIsDestroyedWithItsTrackerTenSecondsAfterDeath(bool online, bool mine, bool dropsPickUps)
     {
-        var manager = enemy.GetComponent<TDKAI_Manager>();
-        manager.TemporaryAI = true;
-        enemy.enabled = false;
         if (online)
             enemy.gameObject.AddComponent<PhotonView>().isMine = mine;
+        TDKAI_Manager manager = KillTemporaryAI();
         GameObject tracker = manager.Tracker;
-        enemy.health.Takedamage(100);
 
         Engine.Run(9.9f);
         Assert.True(tracker && manager);
@@ -201,15 +198,24 @@ public class MissionTests
     [Fact]
     public void ATemporaryAIAliveAgainInTimeIsKept()
     {
-        var manager = enemy.GetComponent<TDKAI_Manager>();
-        manager.TemporaryAI = true;
-        enemy.enabled = false;
-        enemy.health.Takedamage(100);
+        TDKAI_Manager manager = KillTemporaryAI();
         Engine.Run(5);
 
         enemy.health.alive = true;
         Engine.Run(10);
 
         Assert.True(manager && manager.Tracker);
+    }
+
+    /// <summary>
+    /// Kills the enemy as a temporary AI whose cleanup is left to TDKAI_Manager alone.
+    /// </summary>
+    TDKAI_Manager KillTemporaryAI()
+    {
+        var manager = enemy.GetComponent<TDKAI_Manager>();
+        manager.TemporaryAI = true;
+        enemy.enabled = false;
+        enemy.health.Takedamage(100);
+        return manager;
     }
 }

@@ -76,7 +76,7 @@ namespace UnityEngine
             {
                 foreach (Component component in gameObject.components.ToArray())
                 {
-                    if (component.destroyed || !gameObject.activeInHierarchy || (component is Behaviour && !(component as Behaviour).enabled))
+                    if (!gameObject.activeInHierarchy || (component is Behaviour && !(component as Behaviour).enabled))
                         continue;
                     if (message == "Start")
                     {
