@@ -69,11 +69,10 @@ public static class Scenes
         brain.wanderRadius = 10;
         brain.wanderTimer = 3;
         brain.waypointParent = wayPoints;
-        // As SetWayPoint leaves it after the first waypoint. The brain stops DistanceToWaypoint
-        // short of a waypoint, and its cover timer counts only within 0.5 of it.
+        // As SetWayPoint leaves it after the first waypoint.
         brain.waypoint = wayPoints.GetChild(0);
         Set(brain, "wayPointIndex", 1);
-        brain.DistanceToWaypoint = .25f;
+        brain.Target = player.transform;
         brain.hasTarget = true;
         Set(brain, "hitMask", (LayerMask)(1 << HitBoxLayer));
         foreach (string effect in new[] { "MuzzleFlash", "hitEffect", "missEffect", "BrickEffect", "MetalEffect", "woodEffect", "waterEffect", "glassEffect", "dirtEffect" })

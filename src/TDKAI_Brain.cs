@@ -171,8 +171,7 @@ public class TDKAI_Brain : MonoBehaviour
             MyWeapon.GunUser = Player.gameObject;
         }
         Agent.enabled = true;
-        // Fallback aim target: DetectRotationY assigns this to Target whenever Target is null, so
-        // Target is never null after the first Update.
+        // Fallback aim target: DetectRotationY aims at this whenever Target is null.
         tempPlayer = GameController.Instance.mainPlayer.transform;
 
         aiFeatures = GetComponent<AIFeatures>();
@@ -338,7 +337,10 @@ public class TDKAI_Brain : MonoBehaviour
 
     void DestroyEnemy()
     {
-        GetComponent<AIFeatures>().ShowPickUpItems();
+        if (aiFeatures)
+        {
+            aiFeatures.ShowPickUpItems();
+        }
 
         Destroy(this.gameObject);
 
@@ -350,13 +352,13 @@ public class TDKAI_Brain : MonoBehaviour
 
     /// <summary>
     /// With no target and not firing, the enemy waits wayPointCoverTime seconds (5 by default)
-    /// within 0.5 units of its destination, then moves on to the next waypoint.
+    /// within 0.5 units of where it stops, then moves on to the next waypoint.
     /// </summary>
     void ChangePosition()
     {
         if (Target == null && !fireMode)
         {
-            if (Agent.remainingDistance < .5f)
+            if (Agent.remainingDistance < Agent.stoppingDistance + .5f)
             {
                 coverTimer += Time.deltaTime;
                 if (coverTimer >= wayPointCoverTime)
@@ -474,7 +476,7 @@ public class TDKAI_Brain : MonoBehaviour
             }
             else
             {
-                if (MyWeapon.Setreload || fireMode)
+                if ((MyWeapon && MyWeapon.Setreload) || fireMode)
                 {
                     crouchMode = false;
                 }
@@ -486,7 +488,7 @@ public class TDKAI_Brain : MonoBehaviour
         }
         else
         {
-            if (MyWeapon.Setreload || fireMode)
+            if ((MyWeapon && MyWeapon.Setreload) || fireMode)
             {
                 crouchMode = false;
             }
@@ -608,8 +610,8 @@ public class TDKAI_Brain : MonoBehaviour
     void DetectRotationY()
     {
         // Aim falls back to the main player whenever no target is set.
-        Target = Target == null ? tempPlayer : Target;
-        Vector3 targetPos = Target.position - transform.position;
+        Transform aimTarget = Target == null ? tempPlayer : Target;
+        Vector3 targetPos = aimTarget.position - transform.position;
         Quaternion targetRot = Quaternion.LookRotation(targetPos);
         Quaternion currentrot = Quaternion.Lerp(Player.rotation, targetRot, Time.deltaTime * 2);
 
@@ -833,9 +835,9 @@ public class TDKAI_Brain : MonoBehaviour
 
                             // Damage equals weapon damage times DamageMultiplier, plus the
                             // hitbox's own additive bonus; with damage 20, multiplier 0.5 and
-                            // bonus 5 the result is 15. The shooter's viewID is passed along, so
-                            // this branch requires a PhotonView on the shooter.
-                            hit.collider.gameObject.GetComponent<Hitmark>().HealthScript.gameObject.GetComponent<PhotonView>().RPC("Takedamage", PhotonTargets.AllBuffered, damage + hit.collider.gameObject.GetComponent<Hitmark>().DamageMultiplier, this.GetComponent<PhotonView>().viewID);
+                            // bonus 5 the result is 15. A shooter without a PhotonView passes
+                            // viewID 0.
+                            hit.collider.gameObject.GetComponent<Hitmark>().HealthScript.gameObject.GetComponent<PhotonView>().RPC("Takedamage", PhotonTargets.AllBuffered, damage + hit.collider.gameObject.GetComponent<Hitmark>().DamageMultiplier, this.GetComponent<PhotonView>() ? this.GetComponent<PhotonView>().viewID : 0);
                         }
                         else
                         {

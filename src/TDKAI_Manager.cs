@@ -43,7 +43,10 @@ public class TDKAI_Manager : MonoBehaviour
     {
         Destroy(Tracker);
         Destroy(this.gameObject);
-        GetComponent<AIFeatures>().ShowPickUpItems();
+        if (GetComponent<AIFeatures>())
+        {
+            GetComponent<AIFeatures>().ShowPickUpItems();
+        }
     }
 
     void DestroyOnline()

@@ -46,14 +46,18 @@ public class BattleRoyaleTests
         Assert.Equal("WINNER WINNER CHICKEN DINNER", summary.Tag.text);
     }
 
-    [Fact]
-    public void ScoreBoardRowsAppearInKillOrderWithThePlayersHighlighted()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ScoreBoardRowsAppearInKillOrderWithThePlayersHighlighted(bool pausedAtOnce)
     {
         List<CharacterDB.Info> fighters = game.Info_AI.ToList();
         fighters[2].IsDied = true;
         GameEnd end = EndWithKills(3, 5, 1);
         Transform records = Scenes.Find<CanvasRenderer>("Records").transform;
         Assert.Equal(1, records.childCount);
+        if (pausedAtOnce)
+            end.Home.onClick.Invoke();
         Engine.Run(.2f);
 
         var rows = Enumerable.Range(0, records.childCount).Select(records.GetChild).ToList();

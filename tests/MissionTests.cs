@@ -23,23 +23,26 @@ public class MissionTests
             Engine.Frame();
     }
 
-    [Fact]
-    public void WithNoTargetTheEnemyPatrolsTheWayPointsInTurnWaitingAtEach()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void WithNoTargetTheEnemyPatrolsTheWayPointsInTurnWaitingAtEach(bool armed)
     {
-        enemy.hasTarget = false;
+        enemy.Target = null;
+        if (!armed)
+            enemy.Gun = null;
         Transform wayPoints = Scenes.Find<Transform>("WayPoints");
         var visits = new List<Transform> { enemy.waypoint };
         float arrived = 0;
         for (int frame = 0; frame < 2500 && visits.Count < 4; frame++)
         {
-            enemy.Target = null;
             Engine.Frame();
             if (enemy.waypoint != visits.Last())
             {
                 visits.Add(enemy.waypoint);
                 Assert.InRange(Time.time - arrived, 5f, 5.1f);
             }
-            if ((enemy.transform.position - enemy.waypoint.position).magnitude > .5f)
+            if ((enemy.transform.position - enemy.waypoint.position).magnitude > enemy.DistanceToWaypoint + .5f)
                 arrived = Time.time;
         }
         Assert.Equal(new[] { 0, 1, 2, 0 }, visits.Select(w => Enumerable.Range(0, 3).First(i => wayPoints.GetChild(i) == w)));
@@ -63,9 +66,13 @@ public class MissionTests
         Assert.Equal(enemy.RunSpeed, agent.speed);
     }
 
-    [Fact]
-    public void InRangeAndAlertedTheEnemyAimsAndFiresAtItsRate()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void InRangeAndAlertedTheEnemyAimsAndFiresAtItsRate(bool networkedPlayer)
     {
+        if (networkedPlayer)
+            player.gameObject.AddComponent<PhotonView>();
         RunToFirstShot();
         Assert.True(enemy.fireMode);
         Assert.Equal(29, Gun.AmmoLeft);
@@ -137,6 +144,24 @@ public class MissionTests
         Assert.True(pickUp.transform.position == where);
         Assert.Equal(new[] { InventoryType.Rifle, InventoryType.Ammo }, pickUp.items);
         Assert.Equal(1, GameController.Instance.missionHandler.enemiesKilled);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void WithoutAIFeaturesADeadEnemyIsStillRemoved(bool temporary)
+    {
+        Object.Destroy(enemy.GetComponent<AIFeatures>());
+        Engine.Frame();
+        if (temporary)
+            KillTemporaryAI();
+        else
+            enemy.health.Takedamage(100);
+
+        Engine.Run(10.1f);
+
+        Assert.False(enemy);
+        Assert.DoesNotContain(Engine.Objects, o => o.name == "PickUpItem(Clone)");
     }
 
     [Fact]

@@ -13,6 +13,7 @@ namespace UnityEngine
         internal static List<GameObject> objects = new List<GameObject>();
         static List<Routine> routines = new List<Routine>();
         static List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
+        static float realTime;
 
         /// <summary>
         /// The last scene that SceneManager.LoadScene asked for.
@@ -48,6 +49,7 @@ namespace UnityEngine
         {
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
+            realTime += FrameTime;
             Send("Start");
             Send("FixedUpdate");
             Send("Update");
@@ -113,6 +115,11 @@ namespace UnityEngine
             {
                 float until = Time.time + (wait as WaitForSeconds).seconds;
                 routine.ready = () => Time.time >= until;
+            }
+            else if (wait is WaitForSecondsRealtime)
+            {
+                float until = realTime + (wait as WaitForSecondsRealtime).seconds;
+                routine.ready = () => realTime >= until;
             }
             else if (wait is WaitUntil)
                 routine.ready = (wait as WaitUntil).predicate;

@@ -133,7 +133,7 @@ namespace Belderix.BattleRoyal
 
         /// <summary>
         /// Walks Info_AI in its sorted order, so list position is the shown rank. Waiting 0.05 s
-        /// per row makes rows appear one by one.
+        /// of real time per row makes rows appear one by one, also while the scoreboard pauses time.
         /// </summary>
         IEnumerator SetScoreBoard()
         {
@@ -165,7 +165,7 @@ namespace Belderix.BattleRoyal
                     scoreBoard.pName.text = item.name;
                     scoreBoard.pScore.text = (item.Kill * 50 + 100).ToString("00");
                 }
-                yield return new WaitForSeconds(0.05f);
+                yield return new WaitForSecondsRealtime(0.05f);
                 tempRank++;
             }
             if (scoreBoard.wName.text != playerInfo.name)
