@@ -190,12 +190,12 @@ public class TDKAI_Brain : MonoBehaviour
         {
             if (GetComponent<PhotonView>().isMine)
             {
-                FunctionZone2();
+                OwnerFixedUpdate();
             }
         }
         else
         {
-            FunctionZone2();
+            OwnerFixedUpdate();
         }
     }
 
@@ -207,7 +207,7 @@ public class TDKAI_Brain : MonoBehaviour
             // follow the synced animator state.
             if (GetComponent<PhotonView>().isMine)
             {
-                FunctionZone1();
+                OwnerUpdate();
 
             }
             else
@@ -238,11 +238,11 @@ public class TDKAI_Brain : MonoBehaviour
         }
         else
         {
-            FunctionZone1();
+            OwnerUpdate();
         }
     }
 
-    void FunctionZone2()
+    void OwnerFixedUpdate()
     {
         if (GetComponent<Health>().alive)
         {
@@ -252,7 +252,7 @@ public class TDKAI_Brain : MonoBehaviour
         }
     }
 
-    void FunctionZone1()
+    void OwnerUpdate()
     {
 
         // While alive the order matters: destination first, then angles from the new target, then
