@@ -22,7 +22,7 @@ public class TDKAI_Brain : MonoBehaviour
 
     public Transform Target;
 
-    Transform tempPlayer;
+    Transform mainPlayer;
 
     Animator anim;
     AnimatorStateInfo stateInfo;
@@ -172,7 +172,7 @@ public class TDKAI_Brain : MonoBehaviour
         }
         Agent.enabled = true;
         // Fallback aim target: DetectRotationY aims at this whenever Target is null.
-        tempPlayer = GameController.Instance.mainPlayer.transform;
+        mainPlayer = GameController.Instance.mainPlayer.transform;
 
         aiFeatures = GetComponent<AIFeatures>();
 
@@ -610,7 +610,7 @@ public class TDKAI_Brain : MonoBehaviour
     void DetectRotationY()
     {
         // Aim falls back to the main player whenever no target is set.
-        Transform aimTarget = Target == null ? tempPlayer : Target;
+        Transform aimTarget = Target == null ? mainPlayer : Target;
         Vector3 targetPos = aimTarget.position - transform.position;
         Quaternion targetRot = Quaternion.LookRotation(targetPos);
         Quaternion currentrot = Quaternion.Lerp(Player.rotation, targetRot, Time.deltaTime * 2);

@@ -14,7 +14,7 @@ namespace Belderix.BattleRoyal
         {
             get
             {
-                currentTime = Time.time - tempTime;
+                currentTime = Time.time - startTime;
                 timerText.text = (endTime - currentTime).ToString("0");
                 if (currentTime >= endTime)
                 {
@@ -95,7 +95,7 @@ namespace Belderix.BattleRoyal
         [SerializeField]
         bool IsDone;
         float endTime = 10;
-        float tempTime;
+        float startTime;
         float currentTime;
         Text timerText;
 
@@ -259,7 +259,7 @@ namespace Belderix.BattleRoyal
 
         IEnumerator Counter()
         {
-            tempTime = Time.time;
+            startTime = Time.time;
             currentTime = 0;
             timerText = Continue.GetComponentInChildren<Text>();
 
