@@ -379,18 +379,15 @@ public class TDKAI_Brain : MonoBehaviour
         {
 
             print("New wayPoint :" + wayPointIndex);
-            Transform waypoint1 = null;
-
             if (waypointParent.childCount == 0)
             {
-                waypoint1 = waypointParent;
+                waypoint = waypointParent;
             }
             else
             {
-                waypoint1 = waypointParent.GetChild(wayPointIndex);
+                waypoint = waypointParent.GetChild(wayPointIndex);
             }
 
-            waypoint = waypoint1;
             Agent.SetDestination(waypoint.position);
             coverTimer = 0;
             // A stopping distance of 0 makes remainingDistance fall under 0.5 at the point, so
@@ -612,11 +609,6 @@ public class TDKAI_Brain : MonoBehaviour
         // Aim falls back to the main player whenever no target is set.
         Transform aimTarget = Target == null ? mainPlayer : Target;
         Vector3 targetPos = aimTarget.position - transform.position;
-        Quaternion targetRot = Quaternion.LookRotation(targetPos);
-        Quaternion currentrot = Quaternion.Lerp(Player.rotation, targetRot, Time.deltaTime * 2);
-
-        targetRot.y = 0f;
-        targetRot.z = 0f;
 
         // Vertical aim angle, measured from the up axis; with a level target TurnY is 90, giving
         // AngleY = OffsetY - 90.
@@ -721,13 +713,6 @@ public class TDKAI_Brain : MonoBehaviour
         if (waypoint != null)
         {
             Vector3 targetPos = newPos - transform.position;
-            Quaternion targetRot = Quaternion.LookRotation(targetPos);
-
-            targetRot.x = 0f;
-            targetRot.z = 0f;
-
-            Quaternion currentrot = Quaternion.Lerp(Player.rotation, targetRot, Time.deltaTime * turnSpeed);
-
 
             if (instantaneousSpeed > 1)
             {
@@ -809,7 +794,7 @@ public class TDKAI_Brain : MonoBehaviour
 
     void firing()
     {
-        GameObject muzzle = Instantiate(MuzzleFlash, MyWeapon.bulletspawn.position, MyWeapon.bulletspawn.rotation) as GameObject;
+        GameObject muzzle = Instantiate(MuzzleFlash, MyWeapon.bulletspawn.position, MyWeapon.bulletspawn.rotation);
         Destroy(muzzle, missEffectDestroyTime);
 
         Ray ray = new Ray(MyWeapon.bulletspawn.position, MyWeapon.bulletspawn.forward);
@@ -824,7 +809,7 @@ public class TDKAI_Brain : MonoBehaviour
                 // Skips hits on the shooter's own hitboxes.
                 if (hit.collider.gameObject.GetComponent<Hitmark>().HealthScript.gameObject != this.gameObject)
                 {
-                    GameObject hitEffect1 = Instantiate(hitEffect, hit.point, transform.rotation) as GameObject;
+                    GameObject hitEffect1 = Instantiate(hitEffect, hit.point, transform.rotation);
                     Destroy(hitEffect1, missEffectDestroyTime);
 
                     if (hit.collider.gameObject.GetComponent<Hitmark>().HealthScript.alive)
@@ -873,40 +858,40 @@ public class TDKAI_Brain : MonoBehaviour
                     {
                         // The 0.01 offset along the normal keeps the decal from z-fighting with
                         // the surface.
-                        GameObject missEffect1 = Instantiate(missEffect, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal)) as GameObject;
+                        GameObject missEffect1 = Instantiate(missEffect, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal));
                         Destroy(missEffect1, missEffectDestroyTime);
                     }
                     else
                     {
                         if (hit.collider.GetComponent<SurfaceType>().TypeOfSurface == Surface.brick)
                         {
-                            GameObject missEffect1 = Instantiate(BrickEffect, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal)) as GameObject;
+                            GameObject missEffect1 = Instantiate(BrickEffect, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal));
                             Destroy(missEffect1, missEffectDestroyTime);
                         }
                         if (hit.collider.GetComponent<SurfaceType>().TypeOfSurface == Surface.metal)
                         {
-                            GameObject missEffect1 = Instantiate(MetalEffect, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal)) as GameObject;
+                            GameObject missEffect1 = Instantiate(MetalEffect, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal));
                             Destroy(missEffect1, missEffectDestroyTime);
                         }
                         if (hit.collider.GetComponent<SurfaceType>().TypeOfSurface == Surface.wood)
                         {
-                            GameObject missEffect1 = Instantiate(woodEffect, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal)) as GameObject;
+                            GameObject missEffect1 = Instantiate(woodEffect, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal));
                             Destroy(missEffect1, missEffectDestroyTime);
                         }
                         if (hit.collider.GetComponent<SurfaceType>().TypeOfSurface == Surface.water)
                         {
-                            GameObject missEffect1 = Instantiate(waterEffect, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal)) as GameObject;
+                            GameObject missEffect1 = Instantiate(waterEffect, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal));
                             Destroy(missEffect1, missEffectDestroyTime);
                         }
                         if (hit.collider.GetComponent<SurfaceType>().TypeOfSurface == Surface.glass)
                         {
-                            GameObject missEffect1 = Instantiate(glassEffect, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal)) as GameObject;
+                            GameObject missEffect1 = Instantiate(glassEffect, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal));
                             Destroy(missEffect1, missEffectDestroyTime);
                         }
 
                         if (hit.collider.GetComponent<SurfaceType>().TypeOfSurface == Surface.dirt)
                         {
-                            GameObject missEffect1 = Instantiate(dirtEffect, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal)) as GameObject;
+                            GameObject missEffect1 = Instantiate(dirtEffect, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal));
                             Destroy(missEffect1, missEffectDestroyTime);
                         }
                     }
@@ -925,7 +910,7 @@ public class TDKAI_Brain : MonoBehaviour
         // every client sees them.
         if (GetComponent<PhotonView>().isMine)
         {
-            GameObject muzzle = PhotonNetwork.Instantiate(MuzzleFlash.name, MyWeapon.bulletspawn.position, MyWeapon.bulletspawn.rotation, 0) as GameObject;
+            PhotonNetwork.Instantiate(MuzzleFlash.name, MyWeapon.bulletspawn.position, MyWeapon.bulletspawn.rotation, 0);
 
 
             Ray ray = new Ray(MyWeapon.bulletspawn.position, MyWeapon.bulletspawn.forward);
@@ -945,7 +930,7 @@ public class TDKAI_Brain : MonoBehaviour
 
                     if (hit.collider.gameObject.GetComponent<Hitmark>().HealthScript.gameObject != this.gameObject)
                     {
-                        GameObject hitEffect1 = PhotonNetwork.Instantiate(hitEffect.name, hit.point, transform.rotation, 0) as GameObject;
+                        PhotonNetwork.Instantiate(hitEffect.name, hit.point, transform.rotation, 0);
 
                         if (hit.collider.gameObject.GetComponent<Hitmark>().HealthScript.alive)
                         {
@@ -976,39 +961,39 @@ public class TDKAI_Brain : MonoBehaviour
                     // Miss Effects
                     if (!hit.collider.GetComponent<SurfaceType>())
                     {
-                        GameObject missEffect1 = PhotonNetwork.Instantiate(missEffect.name, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal), 0) as GameObject;
+                        PhotonNetwork.Instantiate(missEffect.name, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal), 0);
                     }
                     else
                     {
                         if (hit.collider.GetComponent<SurfaceType>().TypeOfSurface == Surface.brick)
                         {
-                            GameObject missEffect1 = PhotonNetwork.Instantiate(BrickEffect.name, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal), 0) as GameObject;
+                            PhotonNetwork.Instantiate(BrickEffect.name, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal), 0);
 
                         }
                         if (hit.collider.GetComponent<SurfaceType>().TypeOfSurface == Surface.metal)
                         {
-                            GameObject missEffect1 = PhotonNetwork.Instantiate(MetalEffect.name, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal), 0) as GameObject;
+                            PhotonNetwork.Instantiate(MetalEffect.name, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal), 0);
 
                         }
                         if (hit.collider.GetComponent<SurfaceType>().TypeOfSurface == Surface.wood)
                         {
-                            GameObject missEffect1 = PhotonNetwork.Instantiate(woodEffect.name, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal), 0) as GameObject;
+                            PhotonNetwork.Instantiate(woodEffect.name, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal), 0);
 
                         }
                         if (hit.collider.GetComponent<SurfaceType>().TypeOfSurface == Surface.water)
                         {
-                            GameObject missEffect1 = PhotonNetwork.Instantiate(waterEffect.name, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal), 0) as GameObject;
+                            PhotonNetwork.Instantiate(waterEffect.name, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal), 0);
 
                         }
                         if (hit.collider.GetComponent<SurfaceType>().TypeOfSurface == Surface.glass)
                         {
-                            GameObject missEffect1 = PhotonNetwork.Instantiate(glassEffect.name, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal), 0) as GameObject;
+                            PhotonNetwork.Instantiate(glassEffect.name, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal), 0);
 
                         }
 
                         if (hit.collider.GetComponent<SurfaceType>().TypeOfSurface == Surface.dirt)
                         {
-                            GameObject missEffect1 = PhotonNetwork.Instantiate(dirtEffect.name, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal), 0) as GameObject;
+                            PhotonNetwork.Instantiate(dirtEffect.name, hit.point + (hit.normal * 0.01f), Quaternion.LookRotation(hit.normal), 0);
 
                         }
                     }

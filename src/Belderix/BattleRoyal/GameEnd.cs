@@ -64,8 +64,7 @@ namespace Belderix.BattleRoyal
             {
                 get
                 {
-                    GameObject tempObject = null;
-                    tempObject = Instantiate(recordPrefab, recordGroup.transform);
+                    GameObject tempObject = Instantiate(recordPrefab, recordGroup.transform);
                     tempObject.transform.localScale = Vector3.one;
                     tempObject.SetActive(true);
                     return tempObject;
