@@ -390,8 +390,8 @@ public class TDKAI_Brain : MonoBehaviour
 
             Agent.SetDestination(waypoint.position);
             coverTimer = 0;
-            // A stopping distance of 0 makes remainingDistance fall under 0.5 at the point, so
-            // ChangePosition's cover timer can start counting.
+            // Holds only until OwnerUpdate sets the stopping distance again, which is what
+            // ChangePosition's cover timer counts against.
             Agent.stoppingDistance = 0;
             wayPointIndex++;
 
